@@ -255,7 +255,7 @@ public class BridgeAI : MonoBehaviour
                     stop = false;
                     // The vehicle is frozen while the part vanishes and the clones build up, and
                     // it is unfrozen after nine seconds in the step below.
-                    StartCoroutine(lm.lateFreezVehicle(2, lm.playervehicles[2].Vehicles[0], 0, true));
+                    StartCoroutine(lm.lateFreezVehicle(3, lm.playervehicles[3].Vehicles[0], 0, true));
                     sv.PickAnimation[0].SetActive(false);
                     placingBody.transform.DOLocalMove(new Vector3(89.5f, 15.4f, -215f), .5f).SetEase(Ease.Linear).OnComplete(() =>
 
@@ -263,7 +263,7 @@ public class BridgeAI : MonoBehaviour
                         placingBody.SetActive(false);
                         StartCoroutine(lm.LateFreeCamaraSet(sv.VehiclesParts[1], 0));
                         StartCoroutine(lm.LateFreeCamaradistanceset(60f, 0f));
-                        StartCoroutine(lm.LateFreeCamaraSet(lm.playervehicles[2].Vehicles[0], 9));
+                        StartCoroutine(lm.LateFreeCamaraSet(lm.playervehicles[3].Vehicles[0], 9));
                         StartCoroutine(lm.LateFreeCamaradistanceset(20, 10));
                         StartCoroutine(lateTag(sv.placingWalls[1].gameObject, "PlacingBody", 9f));
                         sv.picks[1].GetComponent<BoxCollider>().enabled = true;
@@ -271,7 +271,7 @@ public class BridgeAI : MonoBehaviour
                         StartCoroutine(LateOnOFF(sv.placingAnimation[1], true, 9));
                         StartCoroutine(LateOnOFF(sv.PickAnimation[1], true, 9));
                         StartCoroutine(lm.lateMissionStatement(0, 9));
-                        StartCoroutine(lm.lateFreezVehicle(2, lm.playervehicles[2].Vehicles[0], 9, false));
+                        StartCoroutine(lm.lateFreezVehicle(3, lm.playervehicles[3].Vehicles[0], 9, false));
                         animationCount = 0;
                         // Spawns clones for indices 0..51 instead of moving existing placing
                         // objects. With add = 0.1, the last one starts about 5.1 s after the
@@ -284,7 +284,7 @@ public class BridgeAI : MonoBehaviour
                 {
                     stop = false;
                     sv.PickAnimation[1].SetActive(false);
-                    StartCoroutine(lm.lateFreezVehicle(2, lm.playervehicles[2].Vehicles[0], 0, true));
+                    StartCoroutine(lm.lateFreezVehicle(3, lm.playervehicles[3].Vehicles[0], 0, true));
                     placingBody.transform.DOLocalMove(new Vector3(89.5f, 15.4f, -215f), .5f).SetEase(Ease.Linear).OnComplete(() =>
 
                     {

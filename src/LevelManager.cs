@@ -490,8 +490,8 @@ public class LevelManager : MonoBehaviour
     {
 
         yield return new WaitForSeconds(time);
-
-
+        gm.RCCcamera.GetComponent<RCC_Camera>().distance = distance;
+        gm.RCCcamera.GetComponent<RCC_Camera>().height = height;
 
     }
 

@@ -19,7 +19,7 @@ SwitchVehicle sv;
 	void Start () {
 		stop = false;
     animationCount = 0;
-     limit = 0;
+     limit = places.Length;
      level = Preferences.Instance.Level;
     
 	
