@@ -26,11 +26,11 @@ public class Host
         Engine.Step();
     }
 
-    /// <summary>The object of that name, active ones first.</summary>
+    /// <summary>The object of that name: active ones first, then those switched off under an active parent.</summary>
     public static GameObject Find(string name)
     {
-        var named = Engine.Objects.Where(o => o.name == name).ToList();
-        return named.FirstOrDefault(o => o.activeInHierarchy) ?? named.FirstOrDefault();
+        return Engine.Objects.Where(o => o.name == name).OrderBy(o => o.activeInHierarchy ? 0
+            : o.transform.parent == null || o.transform.parent.gameObject.activeInHierarchy ? 1 : 2).FirstOrDefault();
     }
 
     /// <summary>Runs one command: call, enter, exit, axis, wait, show or prefs. Names with spaces go in quotes.</summary>

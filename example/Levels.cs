@@ -108,7 +108,7 @@ public static partial class Scenes
         vehicles[1].SetActive(true);
         Parts(8, 11, (0, Obj("Road", root, active: false)), (3, Obj("Sign", root, active: false)), (6, Visible("StoneMarker", root)),
             (8, Visible("Bridge1", root)), (9, Visible("Bridge2", root, active: false)), (10, Visible("Bridge3", root, active: false)));
-        var stones = Solid("Bucket", vehicles[1], 0, 2, 4).AddComponent<stonesHandler>();
+        var stones = Solid("Bucket", root, 0, 2, 4).AddComponent<stonesHandler>();
         stones.Hand = Obj("Claw", stones.gameObject);
         stones.newPosition = Obj("StonePile", root, 20);
         var stone = Visible("Stone", root, 0, 0, 6);

@@ -39,9 +39,10 @@ public abstract class Play : IDisposable
         return Host.Find(name).GetComponent<T>();
     }
 
-    /// <summary>Chooses the level and waits until its scripts have looked up their parts.</summary>
+    /// <summary>Chooses the level and waits until its scripts have looked up their parts; the log starts there.</summary>
     protected void StartLevel(int level)
     {
         Do("call LevelSelection btnSelectLevel " + level, "wait 4.5");
+        Engine.Log.Clear();
     }
 }
