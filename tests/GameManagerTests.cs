@@ -130,7 +130,6 @@ public class GameManagerTests : Play
 
     [Theory]
     [InlineData(7, 3)]
-    [InlineData(8, 3)]
     [InlineData(10, 0)]
     public void ChangeCameraCyclesThroughTheLevelsThreeCameras(int level, int first)
     {

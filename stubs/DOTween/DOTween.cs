@@ -9,7 +9,7 @@ namespace DG.Tweening
     public delegate void TweenCallback();
 
     /// <summary>Stored but not applied: every tween moves linearly.</summary>
-    public enum Ease { Unset, Linear, OutQuad }
+    public enum Ease { Linear, OutQuad }
 
     /// <summary>
     /// Starts on the frame after it was made (after its delay) from the value current then, and is

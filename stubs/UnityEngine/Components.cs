@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's built-in components and assets, with plain state: physics is not simulated, nothing is drawn.
 namespace UnityEngine
 {
-    public enum RigidbodyConstraints { None = 0, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
     public class Rigidbody : Component
     {
