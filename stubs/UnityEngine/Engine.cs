@@ -109,7 +109,6 @@ namespace UnityEngine
         internal static T Register<T>(T c, GameObject owner) where T : Component
         {
             c.owner = owner;
-            c.destroyed = false;
             owner.components.Add(c);
             components.Add(c);
             return c;
