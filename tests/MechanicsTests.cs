@@ -98,7 +98,7 @@ public class MechanicsTests : Play
         Assert.True(Find("2").activeSelf);
         for (int i = 2; i <= 17; i++) Do("enter Arm " + i, "wait 0.7");
         Assert.Equal(Find("TreeSpot17").transform.position, Find("Tree17").transform.position);
-        Assert.Equal(Find("Sign9").transform.position, new Vector3(80, 3, 48));
+        Assert.Equal(new Vector3(80, 3, 48), Find("Sign9").transform.position);
         Do("wait 0.5");
         Assert.True(Find("BlackScreen").activeSelf);
         Assert.False(Find("Tractor").activeSelf);
@@ -195,7 +195,7 @@ public class MechanicsTests : Play
         StartLevel(8);
         Do("call Machine3 startMachine", "call SmartParking hold", "wait 1");
         Assert.False(Find<SmartParkingHandler>("Machine1").animationBool);
-        Assert.Equal(-90f + 0, Find("Machine1").transform.position.z);
+        Assert.Equal(-90f, Find("Machine1").transform.position.z);
         Assert.Equal(0f, Find("Machine1").transform.position.y);
     }
 
