@@ -9,10 +9,6 @@ public class CarryingTests : Play
         Do("enter Hook \"" + part + "\"", "call GameManager BtnAttach", "enter " + spot + " \"" + part + "\"", "wait " + wait);
     }
 
-    static bool Complete { get { return Find("LevelCompletePanel").activeSelf; } }
-
-    static string Briefing { get { return Find<Text>("BriefingText").text; } }
-
     static void OnItsPick(string piece, int number)
     {
         Assert.Equal(Find(piece + "Spot" + number).transform.position, Find(piece + number).transform.position);

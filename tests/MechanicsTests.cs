@@ -5,10 +5,6 @@ using Xunit;
 
 public class MechanicsTests : Play
 {
-    static bool Complete { get { return Find("LevelCompletePanel").activeSelf; } }
-
-    static string Briefing { get { return Find<Text>("BriefingText").text; } }
-
     void EnterEach(string trigger, string prefix, int from, int to)
     {
         for (int i = from; i <= to; i++) Do("enter " + trigger + " " + prefix + i);

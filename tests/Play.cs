@@ -39,6 +39,10 @@ public abstract class Play : IDisposable
         return Host.Find(name).GetComponent<T>();
     }
 
+    protected static bool Complete { get { return Find("LevelCompletePanel").activeSelf; } }
+
+    protected static string Briefing { get { return Find<UnityEngine.UI.Text>("BriefingText").text; } }
+
     /// <summary>Chooses the level and waits until its scripts have looked up their parts; the log starts there.</summary>
     protected void StartLevel(int level)
     {
