@@ -38,6 +38,10 @@ public static partial class Scenes
         gm.DropFilledImage = UI("DropFill", gm.DropBtn).GetComponent<Image>();
         gm.AttachBtn = UI("Attach", gm.pnGamePlay, false);
         gm.AttachFilledImage = UI("AttachFill", gm.AttachBtn).GetComponent<Image>();
+        OnClick(gm.nextBtn, gm.btn_Next);
+        OnClick(gm.ReplayBtn, gm.btn_Replay);
+        OnClick(gm.DropBtn, gm.BtnDrop);
+        OnClick(gm.AttachBtn, gm.BtnAttach);
         gm.BlackScreen = UI("BlackScreen", canvas, false).GetComponent<Image>();
         gm.ConversionDialog1 = UI("Bubble1", canvas, false);
         gm.ConversionText1 = Label("BubbleText1", gm.ConversionDialog1);

@@ -33,7 +33,7 @@ public class Host
             : o.transform.parent == null || o.transform.parent.gameObject.activeInHierarchy ? 1 : 2).FirstOrDefault();
     }
 
-    /// <summary>Runs one command: call, enter, exit, axis, wait, show or prefs. Names with spaces go in quotes.</summary>
+    /// <summary>Runs one command: click, call, enter, exit, axis, wait, show or prefs. Names with spaces go in quotes.</summary>
     public void Run(string line)
     {
         var words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
@@ -52,15 +52,16 @@ public class Host
             output.WriteLine("axis " + words[1] + " = " + words[2]);
         }
         else if (command == "show" && words.Length == 2) Show(words[1]);
+        else if (command == "click" && words.Length == 2) Click(words[1]);
         else if (command == "call" && (words.Length == 3 || words.Length == 4)) Call(words[1], words[2], words.Skip(3).FirstOrDefault());
         else if ((command == "enter" || command == "exit") && words.Length == 3) Trigger(command == "enter", words[1], words[2]);
         else
         {
-            output.WriteLine("commands: call <object> <method> [arg], enter|exit <object> <other>, axis <name> <value>, wait <seconds>, show <object>, prefs");
+            output.WriteLine("commands: click <button>, call <object> <method> [arg], enter|exit <object> <other>, axis <name> <value>, wait <seconds>, show <object>, prefs");
             return;
         }
         // A touch or a contact happens within a frame, which then runs to its end.
-        if (command == "call" || command == "enter" || command == "exit") Engine.Step();
+        if (command == "click" || command == "call" || command == "enter" || command == "exit") Engine.Step();
     }
 
     GameObject Named(string name)
@@ -68,6 +69,22 @@ public class Host
         var found = Find(name);
         if (found == null) output.WriteLine("no object named " + name);
         return found;
+    }
+
+    /// <summary>Presses a button: as in Unity, its onClick runs only while it is active in the hierarchy and enabled.</summary>
+    void Click(string name)
+    {
+        var target = Named(name);
+        if (target == null) return;
+        var button = target.GetComponent<Button>();
+        if (button == null) output.WriteLine(name + " is not a button");
+        else if (!target.activeInHierarchy) output.WriteLine(name + " is hidden");
+        else if (!button.enabled) output.WriteLine(name + " is disabled");
+        else
+        {
+            output.WriteLine("click " + name);
+            Engine.Guard(button.onClick.Invoke);
+        }
     }
 
     /// <summary>A public method of one of the object's scripts, or of the GameObject itself.</summary>

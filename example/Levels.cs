@@ -91,7 +91,7 @@ public static partial class Scenes
         gate.obj = new[] { "Bolt1", "Bolt2", "Latch1", "Latch2", "Door1", "Door2", "Lamp1", "Lamp2", "Chain1", "Chain2", "Chain3", "Lock" }
             .Select(n => Visible(n, gate.gameObject)).Append(Obj("OpenSign", gate.gameObject, active: false)).ToArray();
 
-        // 7: trees planted at seventeen triggers; then smart parking.
+        // 7: trees planted at seventeen triggers, and two parts carried on the tree truck's hook; then smart parking.
         vehicles = Vehicles(7, "TreeTruck", "Tractor");
         root = Root(7);
         Parts(7, 8, (0, Obj("ParkingLot", root, active: false)), (7, Obj("TreeSign", root)));
@@ -100,6 +100,7 @@ public static partial class Scenes
         arm.treesPick = Row(17, i => Obj("TreeSpot" + (i + 1), root, 10 * i, 0, 50));
         arm.trrigers = Row(17, i => Solid((i + 1).ToString(), root, 10 * i, 0, 48, i == 0, "tree"));
         Obj("Sign9", arm.trrigers[8], 0, 3);
+        Carrying(7, Hook(vehicles[0]), new[] { "place1", "place2" }, Flags(1, 1), Flags(1, 1), Flags(1, 1), Flags());
         SmartParking(root);
 
         // 8: the loader drops the stone and the truck takes over; the breaker takes the bridge down.

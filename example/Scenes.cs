@@ -49,6 +49,12 @@ public static partial class Scenes
         return Obj(name, parent, active: active).AddComponent<Text>();
     }
 
+    /// <summary>A Button whose onClick makes the call that the Unity scene gives it.</summary>
+    static void OnClick(GameObject button, Action call)
+    {
+        button.AddComponent<Button>().onClick.AddListener(call);
+    }
+
     static GameObject[] Row(int count, Func<int, GameObject> make)
     {
         return Enumerable.Range(0, count).Select(make).ToArray();
@@ -69,11 +75,24 @@ public static partial class Scenes
         ls.mainMenu = Obj("mainMenu", canvas);
         ls.levelSelection = Obj("levelSelection", canvas, active: false);
         ls.pleaseWait = Obj("pleaseWait", canvas, active: false);
+        ls.playBTn = UI("Play", ls.mainMenu);
+        OnClick(ls.playBTn, () =>
+        {
+            ls.levelSelection.SetActive(true);
+            ls.mainMenu.SetActive(false);
+            ls.PlaySound();
+        });
+        OnClick(UI("Back", ls.levelSelection), ls.btn_back);
         ls.scrollRect = Obj("LevelScroll", ls.levelSelection).AddComponent<ScrollRect>();
         ls.lockSprite = new Sprite { name = "Lock" };
         ls.multipleLockSprite = Enumerable.Range(1, 12).Select(i => new Sprite { name = "Lock" + i }).ToArray();
         ls.levels = Row(12, i => UI("Level" + (i + 1), ls.scrollRect.gameObject));
         ls.Levels = ls.levels.Select(l => l.AddComponent<Button>()).ToArray();
+        for (int i = 0; i < 12; i++)
+        {
+            int level = i + 1;
+            ls.Levels[i].onClick.AddListener(() => ls.btnSelectLevel(level));
+        }
         foreach (var level in ls.levels) UI("lock", level);
         ls.locks = Row(12, i => UI("Lock" + (i + 1), ls.levels[i], false));
     }

@@ -24,7 +24,8 @@ public class BridgeAI : MonoBehaviour
     private bool dropping = false;
     private bool consumed = false;
     /// <summary>
-    /// Static and never set here, so while it is false every call to btnDrop runs in full.
+    /// Set once btnDrop has dropped a part, and cleared when the next part enters a drop spot, so
+    /// pressing Drop again does not drop the same part twice.
     /// </summary>
     public static bool non_repeat = false;
     private Collider otherObj = null;
@@ -132,6 +133,7 @@ public class BridgeAI : MonoBehaviour
     {
         if (!non_repeat)
         {
+            non_repeat = true;
             Debug.Log("Drop");
             // The pose is copied before the part is unparented, so the tweens aim at where this
             // object is now.
@@ -621,6 +623,7 @@ public class BridgeAI : MonoBehaviour
                 GM.DropBtn.SetActive(false);
             });
             go = true;
+            non_repeat = false;
             btnDrop();
         }
     }

@@ -6,7 +6,7 @@ public class CarryingTests : Play
 {
     void Carry(string part, string spot, float wait)
     {
-        Do("enter Hook \"" + part + "\"", "call GameManager BtnAttach", "enter " + spot + " \"" + part + "\"", "wait " + wait);
+        Do("enter Hook \"" + part + "\"", "click Attach", "enter " + spot + " \"" + part + "\"", "wait " + wait);
     }
 
     static void OnItsPick(string piece, int number)
@@ -25,7 +25,7 @@ public class CarryingTests : Play
         Assert.False(Find("PartMarker1").activeSelf);
         Assert.True(Find("SpotMarker1").activeSelf);
         Assert.Equal("Level 2, briefing page 2", Briefing);
-        Do("call GameManager BtnAttach", "enter Spot1 place1", "wait 1.5");
+        Do("click Attach", "enter Spot1 place1", "wait 1.5");
         Assert.Equal(Find("Spot1").transform.position, Find("place1").transform.position);
         Assert.Equal("PlacingBody", Find("place2").tag);
         Assert.True(Find<BoxCollider>("Spot2").enabled && Find("PartMarker2").activeSelf);
@@ -45,7 +45,7 @@ public class CarryingTests : Play
         StartLevel(3);
         Do("enter Hook place1");
         Assert.True(Find<MeshRenderer>("SpotMarker1").enabled);
-        Do("call GameManager BtnAttach", "enter Spot1 place1", "wait 2.5");
+        Do("click Attach", "enter Spot1 place1", "wait 2.5");
         OnItsPick("Beam", 2);
         Assert.NotEqual(Find("BeamSpot3").transform.position, Find("Beam3").transform.position);
         Assert.True(Find<MeshRenderer>("SpotMarker2").enabled);
@@ -71,7 +71,7 @@ public class CarryingTests : Play
         Assert.Equal(Find("BrickSpot52").transform.position, clone.position);
         Assert.True(clone.gameObject.activeInHierarchy);
         Assert.Equal("PlacingBody", Find("wall 2").tag);
-        Do("enter Hook \"wall 2\"", "call GameManager BtnAttach");
+        Do("enter Hook \"wall 2\"", "click Attach");
         Assert.False(Find("Pallet").activeSelf);
         Assert.False(Complete);
         Do("enter Spot2 \"wall 2\"", "wait 6");
@@ -148,6 +148,20 @@ public class CarryingTests : Play
     }
 
     [Fact]
+    public void LevelSevenTakesBothPartsOntoTheirSpotsAndOpensLevelEight()
+    {
+        Preferences.Instance.LevelUnlock = 7;
+        StartLevel(7);
+        Carry("place1", "Spot1", 1.2f);
+        Assert.Equal(Find("Spot1").transform.position, Find("place1").transform.position);
+        Assert.False(Find("PartMarker1").activeSelf);
+        Assert.False(Complete);
+        Carry("place2", "Spot2", 1.2f);
+        Assert.True(Complete);
+        Assert.Equal(8, Preferences.Instance.LevelUnlock);
+    }
+
+    [Fact]
     public void APartThatIsNotLiveIsNotTaken()
     {
         StartLevel(2);
@@ -163,7 +177,7 @@ public class CarryingTests : Play
         Do("enter Hook cement", "enter Hook cement2");
         Assert.Equal(Find("Hook").transform, Find("cement").transform.parent);
         Assert.NotEqual(Find("Hook").transform, Find("cement2").transform.parent);
-        Do("call GameManager BtnAttach", "enter Spot1 cement", "enter Hook cement2");
+        Do("click Attach", "enter Spot1 cement", "enter Hook cement2");
         Assert.Equal(Find("Hook").transform, Find("cement2").transform.parent);
     }
 
@@ -171,7 +185,8 @@ public class CarryingTests : Play
     public void APlacedPartIsNotDroppedAgain()
     {
         StartLevel(5);
-        Carry("cement", "Spot1", 1.2f);
+        Do("enter Hook cement", "click Attach", "enter Spot1 cement", "click Drop", "wait 1.2");
+        Assert.Equal(1, Preferences.Instance.BriCount);
         Do("enter Spot2 cement", "enter Hook cement");
         Assert.Equal(1, Preferences.Instance.BriCount);
         Assert.Null(Find("cement").transform.parent);

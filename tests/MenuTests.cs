@@ -11,14 +11,27 @@ public class MenuTests : Play
     {
         Preferences.Instance.LevelUnlock = 3;
         Engine.LoadNow("MainMenu");
-        Do("call levelSelection SetActive true", "call mainMenu SetActive false", "call LevelSelection btn_back");
+        Do("wait 0.02", "click Play", "click Back");
         Assert.True(Find("Level3").GetComponent<Button>().enabled);
         Assert.False(Find("Lock3").activeSelf);
         Assert.False(Find("Level4").GetComponent<Button>().enabled);
         Assert.True(Find("Lock4").activeSelf);
-        Assert.Equal(new[] { "Sound Click" }, Engine.Log.Where(l => l.StartsWith("Sound")));
+        Assert.Equal(new[] { "Sound Click", "Sound Click" }, Engine.Log.Where(l => l.StartsWith("Sound")));
         Assert.True(Find("mainMenu").activeSelf);
         Assert.False(Find("levelSelection").activeSelf);
+    }
+
+    [Fact]
+    public void OnlyAButtonThatIsShownAndEnabledCanBePressed()
+    {
+        Do("click Play", "click Level2", "wait 1");
+        Assert.Equal("MainMenu", Engine.SceneName);
+        Do("call LevelSelection btnSelectLevel 10", "wait 4.5", "call GameManager LevelComplete", "click Next", "wait 1");
+        Assert.Equal(10, Preferences.Instance.Level);
+        Assert.True(Complete);
+        Do("call GameManager btn_MainMenu", "wait 0.1", "click Play", "click Level1", "wait 4.5", "call GameManager LevelComplete");
+        Do("call GameManager btn_MainMenu", "wait 0.1", "click Play", "click Level2", "wait 1");
+        Assert.True(Find("Level2").activeSelf);
     }
 
     [Fact]

@@ -18,7 +18,20 @@ namespace UnityEngine.UI
         public float value;
     }
 
-    public class Button : Behaviour { }
+    public class Button : Behaviour
+    {
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        /// <summary>The calls that the scene gives the button; the host invokes them when the player presses it.</summary>
+        public class ButtonClickedEvent
+        {
+            System.Action calls;
+
+            public void AddListener(System.Action call) { calls += call; }
+
+            public void Invoke() { if (calls != null) calls(); }
+        }
+    }
 
     public class ScrollRect : Behaviour { }
 }
