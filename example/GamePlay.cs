@@ -100,7 +100,7 @@ public static partial class Scenes
     /// <summary>The level's vehicles, each with a Rigidbody and a car controller, and a spawn for each.</summary>
     static GameObject[] Vehicles(int level, params string[] names)
     {
-        var root = lm.Levels[level - 1];
+        var root = Root(level);
         lm.playerSpawns[level - 1].VehiclesSpawns = Row(names.Length, i => Obj("Spawn" + (i + 1), root, 10 + 15 * i, 0, -20));
         return lm.playervehicles[level - 1].Vehicles = names.Select(n =>
         {
@@ -115,7 +115,7 @@ public static partial class Scenes
     static GameObject[] Parts(int level, int count, params (int index, GameObject part)[] named)
     {
         return lm.sv[level - 1].VehiclesParts = Row(count, i => named.Where(n => n.index == i).Select(n => n.part).FirstOrDefault()
-            ?? Obj("Part" + i, lm.Levels[level - 1]));
+            ?? Obj("Part" + i, Root(level)));
     }
 
     static AttachOnCollision_QR2 Hook(GameObject vehicle)
@@ -130,7 +130,7 @@ public static partial class Scenes
     static BridgeAI[] Carrying(int level, AttachOnCollision_QR2 hook, string[] parts, bool[] liveParts, bool[] liveSpots,
         bool[] partMarkers, bool[] spotMarkers)
     {
-        var root = lm.Levels[level - 1];
+        var root = Root(level);
         var sv = lm.sv[level - 1];
         sv.placingWalls = Row(parts.Length, i =>
         {

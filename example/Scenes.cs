@@ -50,9 +50,11 @@ public static partial class Scenes
     }
 
     /// <summary>A Button whose onClick makes the call that the Unity scene gives it.</summary>
-    static void OnClick(GameObject button, Action call)
+    static Button OnClick(GameObject button, Action call)
     {
-        button.AddComponent<Button>().onClick.AddListener(call);
+        var b = button.AddComponent<Button>();
+        b.onClick.AddListener(call);
+        return b;
     }
 
     static GameObject[] Row(int count, Func<int, GameObject> make)
@@ -87,12 +89,7 @@ public static partial class Scenes
         ls.lockSprite = new Sprite { name = "Lock" };
         ls.multipleLockSprite = Enumerable.Range(1, 12).Select(i => new Sprite { name = "Lock" + i }).ToArray();
         ls.levels = Row(12, i => UI("Level" + (i + 1), ls.scrollRect.gameObject));
-        ls.Levels = ls.levels.Select(l => l.AddComponent<Button>()).ToArray();
-        for (int i = 0; i < 12; i++)
-        {
-            int level = i + 1;
-            ls.Levels[i].onClick.AddListener(() => ls.btnSelectLevel(level));
-        }
+        ls.Levels = ls.levels.Select((l, i) => OnClick(l, () => ls.btnSelectLevel(i + 1))).ToArray();
         foreach (var level in ls.levels) UI("lock", level);
         ls.locks = Row(12, i => UI("Lock" + (i + 1), ls.levels[i], false));
     }
