@@ -22,8 +22,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour
     /// </summary>
     public static bool Picked = false;
     /// <summary>
-    /// Static counter for attach(); it indexes placingAnimation, so on levels 5, 7 and 9 more
-    /// attaches than markers would run past the array.
+    /// Static counter of attaches on levels 5, 7 and 9; Start resets it on each scene load.
     /// </summary>
     static int count = 0;
     public Vector3 specialTransform;
@@ -243,9 +242,9 @@ public class AttachOnCollision_QR2 : MonoBehaviour
         }
         if (Preferences.Instance.Level == 9 || Preferences.Instance.Level == 7 || Preferences.Instance.Level == 5)
         {
-            // Example: the second attach sets count to 2 and hides placingAnimation[1].
+            // Hides the marker of the part being attached, whichever order the parts come in.
             count += 1;
-            sv.placingAnimation[count - 1].SetActive(false);
+            sv.placingAnimation[System.Array.IndexOf(sv.placingWalls, PickObject)].SetActive(false);
         }
       GM.AttachBtn.SetActive(false);
 

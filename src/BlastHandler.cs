@@ -17,7 +17,7 @@ public class BlastHandler : MonoBehaviour
     private static int count = 0;
     private static int precount;
     public Text text;
-    bool updateStop;
+    static bool updateStop;
     public GameObject TextObj;
 
 
@@ -38,8 +38,8 @@ public class BlastHandler : MonoBehaviour
         if (!updateStop)
         {
             {
-                // updateStop makes sure LevelComplete is scheduled once, one second after the
-                // tenth hit.
+                // updateStop is static, so LevelComplete is scheduled once for all targets, one
+                // second after the tenth hit.
                 if (count >= 10)
                 {
                     Invoke("lateLevelComplete", 1);
