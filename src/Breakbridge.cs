@@ -43,7 +43,7 @@ public class Breakbridge : MonoBehaviour
             // Retagging stops the same section from counting again on a later entry.
             other.gameObject.tag = "Un";
             GameObject Obj;
-            Obj = (GameObject)Instantiate(BreakPrefab,other.transform.position,other.transform.rotation,other.transform);
+            Obj = Instantiate(BreakPrefab,other.transform.position,other.transform.rotation,other.transform);
             other.gameObject.GetComponent<MeshRenderer>().enabled = false;
             other.gameObject.GetComponent<BoxCollider>().enabled = false;
             Obj.transform.localPosition = new Vector3(0, 0, 0);

@@ -716,11 +716,11 @@ public class BridgeAI : MonoBehaviour
         {
             if(pickCount==1)
             {
-                temp = Instantiate(Prefab, sv.VehiclesParts[2].transform) as GameObject;
+                temp = Instantiate(Prefab, sv.VehiclesParts[2].transform);
             }
             if(pickCount==2)
             {
-                temp = Instantiate(Prefab,sv.VehiclesParts[3].transform) as GameObject;
+                temp = Instantiate(Prefab,sv.VehiclesParts[3].transform);
             }
             temp.AddComponent<BoxCollider>();
             StartCoroutine(clone(index,speed,temp,delay));
